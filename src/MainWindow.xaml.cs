@@ -219,10 +219,10 @@ namespace EmailScraper
             saveFileDialog.Filter = "Comma Separated Values (.csv)|*csv"; // Filter files by extension
 
             // Show save file dialog box
-            Nullable<bool> result = saveFileDialog.ShowDialog();
+            Nullable<bool> dialogResult = saveFileDialog.ShowDialog();
 
             // ShowDialog returns false or null on cancel, and then nothing is written.
-            if (result == true)
+            if (dialogResult == true)
             {
                 File.WriteAllText(saveFileDialog.FileName, csvContent);
             }
@@ -653,7 +653,7 @@ namespace EmailScraper
         /// <summary>
         /// Whole seconds since the Unix epoch, as int.
         /// </summary>
-        private static int getTimeStamp()
+        internal static int getTimeStamp()
         {
             return (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
         }
@@ -663,7 +663,7 @@ namespace EmailScraper
         /// the last request of that kind. With a setting of 5, a last request at 1000 and a random
         /// 1, it returns once the timestamp reaches 1006.
         /// </summary>
-        private void checkIfWeAreOverRequestLimit(string searchEngine)
+        internal void checkIfWeAreOverRequestLimit(string searchEngine)
         {
             int requestFrequency;
             int lastRequestTime;

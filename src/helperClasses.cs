@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows;
 
 using Microsoft.Win32;
@@ -11,6 +12,22 @@ namespace EmailScraper
     {
         public string EmailFound { get; set; }
         public string WhereEmailWasFound { get; set; }
+    }
+
+    /// <summary>
+    /// A row of the results list.
+    /// </summary>
+    public class resultsView : EmailFoundObject
+    {
+    }
+
+    /// <summary>
+    /// What BingScraper.ScrapeResultsFrom found on one results page.
+    /// </summary>
+    public class passBack
+    {
+        public string message;
+        public List<string> messageDetailsSimple = new List<string>();
     }
 
     /// <summary>
