@@ -209,7 +209,9 @@ namespace EmailScraper
 
             foreach (resultsView result in this.listView.Items)
             {
-                csvContent = csvContent + result.EmailFound + "," + result.WhereEmailWasFound + "\r\n";
+                // Quoted like the header, with inner quotes doubled, so commas and quotes stay in
+                // their column.
+                csvContent = csvContent + "\"" + result.EmailFound.Replace("\"", "\"\"") + "\",\"" + result.WhereEmailWasFound.Replace("\"", "\"\"") + "\"\r\n";
 
             }
 
@@ -354,8 +356,7 @@ namespace EmailScraper
                     editBeforeScrape = true;
                 }
 
-                // In list mode PerformErrorChecking has already checked that this parses to a
-                // positive number.
+                // PerformErrorChecking has already checked that this parses to a positive number.
                 int pagesToCrawlPerWebsite = Int32.Parse(crawlPerWebsiteLabelTextbox.Text);
 
 
@@ -512,11 +513,9 @@ namespace EmailScraper
 
             List<string> errorMessages = new List<string>();
 
-            if (this.listOfWebsitesOption.IsChecked == true)
+            //is crawlPerWebsiteLabel > 0? Both options crawl with it.
+            if (this.listOfWebsitesOption.IsChecked == true || this.scrapeWebsitesFromKeywordsOption.IsChecked == true)
             {
-                //option 1
-
-                //is crawlPerWebsiteLabel > 0?
                 try
                 {
                     // Parse throws on non-numeric text or values outside the int range; the catch
@@ -533,7 +532,11 @@ namespace EmailScraper
                     errorMessages.Add("Pages to crawl per website must be a whole number");
                     returnSwitch = false;
                 }
+            }
 
+            if (this.listOfWebsitesOption.IsChecked == true)
+            {
+                //option 1
 
 
                 //listOfWebsitesLabel
