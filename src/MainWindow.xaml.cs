@@ -136,7 +136,7 @@ namespace EmailScraper
                     {
                         MetroWindow metroWindow = (Application.Current.MainWindow as MahApps.Metro.Controls.MetroWindow);
                         metroWindow.MetroDialogOptions.ColorScheme = MetroDialogColorScheme.Accented;
-                        var test = metroWindow.ShowMessageAsync("error", "Internet connection must be present");
+                        metroWindow.ShowMessageAsync("error", "Internet connection must be present");
 
                     }));
                 }
@@ -146,7 +146,7 @@ namespace EmailScraper
                     {
                         MetroWindow metroWindow = (Application.Current.MainWindow as MahApps.Metro.Controls.MetroWindow);
                         metroWindow.MetroDialogOptions.ColorScheme = MetroDialogColorScheme.Accented;
-                        var test = metroWindow.ShowMessageAsync("error", "Internet connection must be present");
+                        metroWindow.ShowMessageAsync("error", "Internet connection must be present");
 
                     }));
                 }
@@ -714,8 +714,6 @@ namespace EmailScraper
 
 
             } while (true);
-
-            currentTime = getTimeStamp();
         }
 
         /// <summary>
