@@ -460,16 +460,16 @@ namespace EmailScraper
 
                         // Repeats while any thread in the list is still alive, checking every 100
                         // ms.
-                        bool allDone = true;
-                        while (allDone == true)
+                        bool threadsStillAlive = true;
+                        while (threadsStillAlive == true)
                         {
 
-                            allDone = false;
+                            threadsStillAlive = false;
                             foreach (Thread testFinished in threads)
                             {
                                 if (testFinished.IsAlive)
                                 {
-                                    allDone = true;
+                                    threadsStillAlive = true;
                                 }
 
                             }
